@@ -391,7 +391,7 @@ public class store_stats : MonoBehaviour {
                     }
                     h.script._world.check_minimee();
                 } else {
-                    h.script._world.effect_systemtext(13);
+                    h.script._world.effect_systemtext(10);
                 }
             } else {
                 h.script._world.effect_systemtext(3);
