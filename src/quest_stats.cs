@@ -51,7 +51,7 @@ public class quest_stats : MonoBehaviour {
 	void check_quest(int a){
 		if (quest_arr [a].stats <= 1) {
 			// achievement must be above zero; e.g. 3 of 10 fills 0.3 of the gauge.
-			quest_arr [a].gage.fillAmount = (float)quest_arr [a].achievement_ing / (float)quest_arr [a].achievement;
+			quest_arr [a].gage.fillAmount = (float)quest_arr [a].achievement_ing / quest_arr [a].achievement;
 			if (quest_arr [a].achievement_ing < quest_arr [a].achievement) {
 				quest_arr [a].text_ing.text = string.Format ("{0}/{1}", Currency.currency (quest_arr [a].achievement_ing), Currency.currency (quest_arr [a].achievement));
 			} else {
