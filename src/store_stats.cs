@@ -206,9 +206,9 @@ public class store_stats : MonoBehaviour {
         }
 
         if (h.script._player_stats.player_level >= 2) {
-            h.script._world.gold += (h.script._world.tmp_all_sellprice) * (int)(h.script._player_stats.player_level * 0.5f);
+            h.script._world.gold += h.script._world.tmp_all_sellprice * (int)(h.script._player_stats.player_level * 0.5f);
         } else {
-            h.script._world.gold += (h.script._world.tmp_all_sellprice) * h.script._player_stats.player_level;
+            h.script._world.gold += h.script._world.tmp_all_sellprice * h.script._player_stats.player_level;
         }
 
         h.script._world.clear_inven();
@@ -232,9 +232,9 @@ public class store_stats : MonoBehaviour {
         if (target_num_inven < 30) {
             if (h.script._inven_stats.inven_arr[target_num_inven].stats.Equals(1)) {
                 if (h.script._player_stats.player_level >= 2) {
-                    h.script._world.gold += (h.script._all_stats.source_arr[h.script._inven_stats.inven_arr[target_num_inven].item].sell_price) * h.script._inven_stats.inven_arr[target_num_inven].item_num * (int)(h.script._player_stats.player_level * 0.5f);
+                    h.script._world.gold += h.script._all_stats.source_arr[h.script._inven_stats.inven_arr[target_num_inven].item].sell_price * h.script._inven_stats.inven_arr[target_num_inven].item_num * (int)(h.script._player_stats.player_level * 0.5f);
                 } else {
-                    h.script._world.gold += (h.script._all_stats.source_arr[h.script._inven_stats.inven_arr[target_num_inven].item].sell_price) * h.script._inven_stats.inven_arr[target_num_inven].item_num * h.script._player_stats.player_level;
+                    h.script._world.gold += h.script._all_stats.source_arr[h.script._inven_stats.inven_arr[target_num_inven].item].sell_price * h.script._inven_stats.inven_arr[target_num_inven].item_num * h.script._player_stats.player_level;
                 }
                 h.script._inven_stats.inven_arr[target_num_inven].stats = 0;
                 h.script._inven_stats.inven_arr[target_num_inven].item_num = 0;
